@@ -40,6 +40,16 @@ public class LevelTests : GameTest
     }
 
     [Fact]
+    public void ANegativeBonusIsNotAdded()
+    {
+        // Fifteen leftover tiles take 20 * 15 * 15 = 4500 off the 2000.
+        StartLevel(Enumerable.Repeat("..........", 8).Append("rgbgbgb...").Append("rbgbgbgbgb").ToArray(), 1, 800, 790);
+        Run("tap 0 9");
+        Assert.Equal("810", Text("currentScoreTv"));
+        Assert.Equal(2, PlayerPrefs.GetInt("Level"));
+    }
+
+    [Fact]
     public void EmptyPassAnswerStartsTheNextLevelAtOnce()
     {
         settings["showPassGameRedPack"] = "";

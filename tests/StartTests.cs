@@ -23,6 +23,15 @@ public class StartTests : GameTest
     }
 
     [Fact]
+    public void EmptyCubeNumbersGiveABoardOfPlainStars()
+    {
+        settings["getCubeNumber"] = "";
+        Start();
+        Run("load 1");
+        Assert.Equal(100, string.Concat(Board()).Count(char.IsLower));
+    }
+
+    [Fact]
     public void SavedScoreShowsTheStopPageUntilContinueOrRestart()
     {
         SaveBoard(Stripes);
