@@ -75,9 +75,10 @@ public static class Program
                     return true;
             }
         }
-        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is OverflowException)
+        catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException
+                                   || e is OverflowException || e is InvalidCastException)
         {
-            Console.WriteLine("cannot read the command: " + line.Trim());
+            Console.WriteLine("cannot read the command: " + line.Trim() + " (" + e.Message + ")");
             return true;
         }
         Engine.Run(seconds);
