@@ -24,7 +24,7 @@ namespace UnityEngine
         internal static int? sceneToLoad;
         static int frameCount;
 
-        internal static IEnumerable<GameObject> Live() => objects.Where(o => !o.destroyed && !o.prefab).ToList();
+        internal static IEnumerable<GameObject> Live() => objects.Where(o => !o.destroyed).ToList();
 
         /// <summary>All scene objects, in the order they were made.</summary>
         public static IReadOnlyList<GameObject> SceneObjects => Live().ToList();
@@ -35,6 +35,7 @@ namespace UnityEngine
         public static void MakePrefab(GameObject go)
         {
             go.prefab = true;
+            objects.Remove(go);
             foreach (Transform child in go.transform.children) MakePrefab(child.gameObject);
         }
 
