@@ -48,7 +48,7 @@ namespace AndroidHost
         }
 
         /// <summary>The answer in the settings: a string as it is, anything else as JSON; "" when missing.</summary>
-        public string Answer(string method)
+        string Answer(string method)
         {
             JToken answer = settings[method];
             if (answer == null) return "";

@@ -38,9 +38,8 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public Color startColor;
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
+        public void Play() { }
+        public void Stop() { }
     }
 
     /// <summary>Moves its transform by its velocity each frame.</summary>

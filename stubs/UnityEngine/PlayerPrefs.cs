@@ -45,11 +45,5 @@ namespace UnityEngine
             Data.strings[key] = value;
             Save();
         }
-
-        public static void DeleteAll()
-        {
-            store = new Store();
-            Save();
-        }
     }
 }
