@@ -27,7 +27,7 @@ public class CodeMove : MonoBehaviour
     public void MoveToPos(int x, int y, float time)
     {
         // A new move replaces the one still running, so the tile ends on the last target.
-        StopCoroutine(moveCoroutine);
+        if (moveCoroutine != null) StopCoroutine(moveCoroutine);
         moveCoroutine = StartCoroutine(move(codePrefab.getGrid.NumToVector(x, y), time));
     }
 

@@ -187,7 +187,7 @@ namespace UnityEngine
 
         public void StopCoroutine(Coroutine routine)
         {
-            if (routine != null) routine.done = true;
+            (routine ?? throw new NullReferenceException("routine is null")).done = true;
         }
 
         public void StopAllCoroutines()
