@@ -434,6 +434,8 @@ public class GameLevel : MonoBehaviour
             Debug.Log("完美消除");
             rewardScore =2000;
             score += rewardScore;//当完美消除时，奖励积分2000
+            // The bonus is paid here, so nextLevel does not add it a second time.
+            rewardScore = 0;
             currentScoreTv.text = score + "";
             currentProgress = (float)score / targetScore;//计算预值
             progressIndexImg.fillAmount = currentProgress;//修改血条

@@ -696,6 +696,9 @@ public class Grid : MonoBehaviour
 
     private void GameEnd()
     {
+        // While the leftover tiles are being removed, a second check would refill leaveStarList
+        // under DeleteLeaveStar and end the level twice.
+        if (!isCleanOverEnd) return;
         //检查周围是否存在相同方块 
         if (isEnd())
         {
@@ -840,6 +843,8 @@ public class Grid : MonoBehaviour
                 }
             }
         }
+        // A hint still waiting from an earlier check is stopped, so only the latest one flashes.
+        if (startSplshFun != null) StopCoroutine(startSplshFun);
         startSplshFun = StartCoroutine(starSplsh());
     }
 
@@ -1159,9 +1164,9 @@ public class Grid : MonoBehaviour
         if (ZhadanNum > 0)
         {
             setDaojuDissMiss();
-            // The bomb is not started while another clear is running, since both would write to
-            // gridCodes.
-            if (!isGameStop && isCleanEnd)
+            // The bomb is not started while another clear or the leftover clear is running, since
+            // both would write to gridCodes.
+            if (!isGameStop && isCleanEnd && isCleanOverEnd)
             {
                 StartCoroutine(propsCleanSameColor());
             }

@@ -500,6 +500,11 @@ public class UnitytoAndroid : MonoBehaviour
         {
             mainActivity.Call("getCubeNumber");
         }
+        else
+        {
+            // Without a host there are no block counts, so the empty-result path starts the grid.
+            setCodeNum("");
+        }
     }
 
     private bool isResetGame;
@@ -541,7 +546,7 @@ public class UnitytoAndroid : MonoBehaviour
         }
         // isResetGame is set by ContinueGame or RestartGame before they ask the host, so this
         // callback knows whether to reset or start the grid. Without a host, getCubeNumber calls
-        // nothing and the grid is neither reset nor started here.
+        // it with an empty result.
         if (isResetGame) {
             GameObject.Find("Grid").GetComponent<Grid>().GameReset();
         }else

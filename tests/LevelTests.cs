@@ -40,6 +40,18 @@ public class LevelTests : GameTest
     }
 
     [Fact]
+    public void ABombPressedWhileTheLeftoverTilesGoNeitherRunsNorRecountsThem()
+    {
+        StartLevel(Enumerable.Repeat("..........", 9).Append("rrgbgb....").ToArray(), 1, 800, 790);
+        Engine.Tap(Program.Tile(0, 9).gameObject);
+        Engine.Run(0.3f);
+        Run("click Grid useCleanSameColor");
+        // 790 + 20 for the pair, then the bonus 2000 - 20 * 4 * 4 for the four leftover tiles.
+        Assert.Equal("2490", Text("currentScoreTv"));
+        Assert.Equal("1", Text("ZhadanTv"));
+    }
+
+    [Fact]
     public void ANegativeBonusIsNotAdded()
     {
         // Fifteen leftover tiles take 20 * 15 * 15 = 4500 off the 2000.
@@ -68,6 +80,15 @@ public class LevelTests : GameTest
         Run("tap 0 9");
         Assert.Equal("2020", Text("currentScoreTv"));
         Assert.True(Shown("failUi"));
+    }
+
+    [Fact]
+    public void APerfectClearThatPassesAddsThe2000Once()
+    {
+        StartLevel(Enumerable.Repeat("..........", 9).Append("rr........").ToArray(), 1, 800, 0);
+        Run("tap 0 9");
+        Assert.Equal("2020", Text("currentScoreTv"));
+        Assert.Equal(2020, PlayerPrefs.GetInt("CurrentScore"));
     }
 
     [Fact]
@@ -129,5 +150,12 @@ public class LevelTests : GameTest
         Assert.DoesNotContain('x', Flashing());
         Engine.Run(0.3f);
         Assert.Equal(reds, Flashing());
+        // Showing and hiding the hammer checks the board twice; only the later hint may wait on.
+        Find<Grid>("Grid").useHammerProps();
+        Find<Grid>("Grid").useHammerProps();
+        Engine.Run(1f);
+        Engine.Tap(Program.Tile(5, 5).gameObject);
+        Engine.Run(1.5f);
+        Assert.DoesNotContain('x', Flashing());
     }
 }
