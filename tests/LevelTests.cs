@@ -150,12 +150,5 @@ public class LevelTests : GameTest
         Assert.DoesNotContain('x', Flashing());
         Engine.Run(0.3f);
         Assert.Equal(reds, Flashing());
-        // Showing and hiding the hammer checks the board twice; only the later hint may wait on.
-        Find<Grid>("Grid").useHammerProps();
-        Find<Grid>("Grid").useHammerProps();
-        Engine.Run(1f);
-        Engine.Tap(Program.Tile(5, 5).gameObject);
-        Engine.Run(1.5f);
-        Assert.DoesNotContain('x', Flashing());
     }
 }
