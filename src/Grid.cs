@@ -672,16 +672,16 @@ public class Grid : MonoBehaviour
                     }
                     // Columns to the right of the empty run shift left by temp. For example, if
                     // column 3 is empty, column 4 moves into column 3.
-                    for (int y = i + temp; y < Grid_Y; y++)
+                    for (int x = i + temp; x < Grid_Y; x++)
                     {
-                        for (int x = 0; x < Grid_Y; x++)
+                        for (int y = 0; y < Grid_Y; y++)
                         {
-                            if (gridCodes[y, x] != null)
+                            if (gridCodes[x, y] != null)
                             {
-                                gridCodes[y - temp, x] = tempCode = gridCodes[y, x];
-                                tempCode.initPos(y - temp, x, this, CodeType.NORMAL);
-                                tempCode.getMoveComponent.MoveToPos(y - temp, x, fillTime);
-                                gridCodes[y, x] = null;
+                                gridCodes[x - temp, y] = tempCode = gridCodes[x, y];
+                                tempCode.initPos(x - temp, y, this, CodeType.NORMAL);
+                                tempCode.getMoveComponent.MoveToPos(x - temp, y, fillTime);
+                                gridCodes[x, y] = null;
                             }
                         }
                     }
