@@ -522,12 +522,12 @@ public class UnitytoAndroid : MonoBehaviour
             GameObject.Find("Grid").GetComponent<GameLevel>().EasyLevelNum = 0;
         }else
         {
-            AndroidAndUnityBean userInfo= JsonUtility.FromJson<AndroidAndUnityBean>(resule);
-            GameObject.Find("Grid").GetComponent<GameLevel>().RedPackCodeNum = userInfo.centCount;
-            GameObject.Find("Grid").GetComponent<GameLevel>().CoinCodeNum = userInfo.coinCount;
-            GameObject.Find("Grid").GetComponent<GameLevel>().EasyLevelNum = userInfo.easyNum;
+            AndroidAndUnityBean bean= JsonUtility.FromJson<AndroidAndUnityBean>(resule);
+            GameObject.Find("Grid").GetComponent<GameLevel>().RedPackCodeNum = bean.centCount;
+            GameObject.Find("Grid").GetComponent<GameLevel>().CoinCodeNum = bean.coinCount;
+            GameObject.Find("Grid").GetComponent<GameLevel>().EasyLevelNum = bean.easyNum;
 
-            List<int> l =userInfo.target;
+            List<int> l =bean.target;
             Debug.Log("listNum" + l.Count);
             // The five values map in order to blue, red, green, purple and yellow limits; any
             // other count leaves the previous limits unchanged.
