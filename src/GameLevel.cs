@@ -66,7 +66,7 @@ public class GameLevel : MonoBehaviour
         if (girdComp == null)
         {
             // The Grid is taken from the same GameObject only if none was assigned.
-            girdComp = base.GetComponent<Grid>();
+            girdComp = GetComponent<Grid>();
         }
     }
 

@@ -128,8 +128,8 @@ public class Grid : MonoBehaviour
     public Vector2 NumToVector2(int x, int y)
     {
         // With x = 0 this gives -4.35, so column 0 sits 4.35 units left of centre.
-        float newX = x - (float)5 + 0.65f;
-        float newY = y - (float)5;
+        float newX = x - 5f + 0.65f;
+        float newY = y - 5f;
         Vector2 temp = new Vector2(newX, newY);
         return temp;
     }
@@ -719,7 +719,6 @@ public class Grid : MonoBehaviour
     private bool isEnd()
     {
         leaveStarList.Clear();
-        bool isSplsh = true;
         for (int x = 0; x < Grid_X; x++)
         {
             for (int y = (Grid_Y - 1); y >= 0; y--)
@@ -759,7 +758,7 @@ public class Grid : MonoBehaviour
                 }
             }
         }
-        return isSplsh;
+        return true;
     }
 
     private IEnumerator DeleteLeaveStar()

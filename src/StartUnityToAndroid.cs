@@ -106,7 +106,7 @@ public class StartUnityToAndroid : MonoBehaviour
             {
                 // apartCash follows coinNum inside a rich-text colour tag, so the Text needs rich
                 // text on.
-                coinNumTv.text = coinNumTv.text =
+                coinNumTv.text =
                     userInfo.coinNum + "<color=#EEC12C>" + userInfo.apartCash
                                      + "</color>";
             }
@@ -131,7 +131,7 @@ public class StartUnityToAndroid : MonoBehaviour
         UserInfo userInfo = JsonUtility.FromJson<UserInfo>(result);
         if (coinNumTv != null)
         {
-            coinNumTv.text = coinNumTv.text =
+            coinNumTv.text =
                 userInfo.coinNum + "<color=#EEC12C>" + userInfo.apartCash
                                  + "</color>";
         }

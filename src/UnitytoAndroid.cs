@@ -373,7 +373,7 @@ public class UnitytoAndroid : MonoBehaviour
 
         if (coinNumTv != null)
         {
-            coinNumTv.text = coinNumTv.text= userInfo.coinNum + "<color=#EEC12C>" + userInfo.apartCash + "</color>";
+            coinNumTv.text = userInfo.coinNum + "<color=#EEC12C>" + userInfo.apartCash + "</color>";
         }
         if (redPackNumTv != null)
         {

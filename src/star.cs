@@ -21,8 +21,7 @@ public class star : MonoBehaviour
         rigidbody.velocity = new Vector2(x, y);
         cam = Camera.main;
         // The object is destroyed once it is farther from the camera than half the view height.
-        float sssss = 2f * cam.orthographicSize;
-        size = sssss; 
+        size = 2f * cam.orthographicSize;
     }
 
     private void OnEnable()
